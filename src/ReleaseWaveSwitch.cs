@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class ReleaseWaveSwitch : MonoBehaviour {
+
+
+	// inspector
+	public UnityEngine.UI.Image myImage;
+
+	// -------------------------------------------
+	void Start ()
+	{
+	
+		// Needs LanguageController.LC set in Awake; the handler is never removed, so it keeps
+		// firing after this object is destroyed.
+		LanguageController.LC.dOnChangeLanguage += ShowImage;
+
+		ShowImage();
+	
+	}
+
+	// -------------------------------------------
+	void ShowImage()
+	{
+		print ("ShowImage");
+
+		string languageString = LanguageController.LC.currentLanguage.ToString();
+		print ("languageString = " + languageString);
+		// Expects a sprite under Resources named Release_Poster_ plus the enum name, e.g.
+		// Release_Poster_French; a missing one sets the sprite to null.
+		myImage.sprite = Resources.Load<Sprite>("Wallpapers/Release_Poster_" + languageString);
+
+
+	}
+}
