@@ -109,6 +109,7 @@ public static partial class UILevel
 	static BadgeNotification Banner(GameObject parent)
 	{
 		GameObject go = Go("BadgeBanner", parent);
+		Add<Image>(go, i => i.color = Color.black);
 		return Add<BadgeNotification>(go, b => {
 			b.myRect = go.GetComponent<RectTransform>();
 			b.startPosition = b.myRect.anchoredPosition = new Vector2(0f, 300f);
