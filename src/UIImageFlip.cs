@@ -8,7 +8,7 @@ public class UIImageFlip : MonoBehaviour {
     private float fTimer;
     public bool bOff;
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
         UISwipe.UIS.dOnDrag += Drag;
         UISwipe.UIS.dOnDragBegin += DragBegin;
         UISwipe.UIS.dOnDragEnd += DragEnd;
