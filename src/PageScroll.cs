@@ -17,6 +17,18 @@ public class PageScroll : MonoBehaviour, IBeginDragHandler, IEndDragHandler {
 
 	float dragStartX;
 
+	// A new spawn starts the list on its first page again.
+	void Start()
+	{
+		spawner.dOnDoneSpawning += FirstPage;
+	}
+
+	void FirstPage()
+	{
+		currentPage = 0;
+		scroll.horizontalNormalizedPosition = 0f;
+	}
+
 	public void NextPage()
 	{
 		ChangePage(currentPage + 1);
