@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
@@ -166,18 +167,21 @@ public static class Catalogue
 		return list;
 	}
 
-	// Brand names as shown, English then Spanish, in Series order.
+	// Brand names as shown, English then Spanish, in Series order: the series' words, decorated.
 	public static string[] BrandTexts(bool spanish)
 	{
-		string[] list = {
-			"Back to the Future™", "Chima™", "DC Comics™", "Doctor Who™", "Ghostbusters™", "Jurassic World™", "Lego Movie™",
-			"Lord of the Rings™", "Midway Arcade™", "Ninjago™", "Portal®", "Scooby-Doo!™", "The Simpsons™", "Wizard of Oz™" };
+		List<string> list = new List<string>();
+		foreach (Series series in System.Enum.GetValues(typeof(Series)))
+			if (series != Series.All)
+				list.Add(Regex.Replace(series.ToString(), "(?<=[a-z])(?=[A-Z])|(?<=[A-Z])(?=[A-Z][a-z])", " ") + "™");
+		list[(int)Series.Portal] = "Portal®";
+		list[(int)Series.ScoobyDoo] = "Scooby-Doo!™";
 		if (spanish)
 		{
-			list[0] = "Regreso al Futuro™";
-			list[13] = "El Mago de Oz™";
+			list[(int)Series.BackToTheFuture] = "Regreso al Futuro™";
+			list[(int)Series.WizardOfOz] = "El Mago de Oz™";
 		}
-		return list;
+		return list.ToArray();
 	}
 
 	// Fills every language of a LanguageController.
