@@ -64,16 +64,13 @@ public class LeavingApp : MonoBehaviour {
 
 		print("LeavingApp > GoBack > menuToReturnTo = " + menuToReturnTo);
 
-		// If already on the target, menuToReturnTo stays set and a later call may still switch.
 		if (MenuStates.MS.currentState != menuToReturnTo)
 		{
 			MenuStates.MS.ChangeState(menuToReturnTo);
-
-			// only allow this function to execute once
-			menuToReturnTo = MenuState.None;
-
-
 		}
+
+		// only allow this function to execute once
+		menuToReturnTo = MenuState.None;
 
 	}
 
