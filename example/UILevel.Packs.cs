@@ -10,7 +10,7 @@ public static partial class UILevel
 		// by type
 		GameObject subView = Panel("Packs_SubView", MenuState.Packs_SubView);
 		TextMeshProUGUI title = Tmp("Title", subView);
-		Add<SeriesTitleAdjust>(title.gameObject, s => { s.myRect = title.GetComponent<RectTransform>(); s.aspectMin = 1.333f; s.aspectMax = 1.778f; s.posMin = -120f; s.posMax = 0f; });
+		Add<SeriesTitleAdjust>(title.gameObject, s => { s.myRect = title.GetComponent<RectTransform>(); s.aspectMin = 4f / 3f; s.aspectMax = 16f / 9f; s.posMin = -120f; s.posMax = 0f; });
 		PageView pv; PageScroll ps;
 		SpawnProduct boxes = List<SpawnProduct>(subView, Box(), 2, 2, out pv, out ps);
 		Packs(subView, boxes, pv, ps, title);

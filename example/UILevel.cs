@@ -140,6 +140,7 @@ public static partial class UILevel
 			s.goSpawnObject = item; s.goPage = Page();
 			s.goListOfObjects = new GameObject[20]; s.pagePositions = new Vector2[21];
 			s.spacing = new Vector2(10f, 10f); s.bUseRectHeight = true;
+			s.bUseCellHeight = item.GetComponent<BoxObject>() != null; // pack pages keep the height UIPageGroupOffset gives
 		});
 		pv = Add<PageView>("PageDots", panel, v => v.goPageIcon = Prefab("Dot", d => Add<Image>(d, i => i.color = Color.black)));
 		ps = Add<PageScroll>("PageScroll", panel, p => { p.scroll = scroll; p.spawner = spawner; });
@@ -156,7 +157,7 @@ public static partial class UILevel
 	static GameObject Page()
 	{
 		return Prefab("Page", p => {
-			GridLayoutGroup grid = Add<GridLayoutGroup>(p);
+			GridLayoutGroup grid = Add<GridLayoutGroup>(p, g => g.cellSize = new Vector2(0f, 290f));
 			Add<DynamicCellSize>(p, d => d.gridLayoutGroup = grid);
 			Add<UIPageGroupOffset>(p);
 		});
@@ -203,10 +204,12 @@ public static partial class UILevel
 		po.addToWishlistImage = Picture("WishlistButton", page);
 		po.addToWishlistText = Label("Text", po.addToWishlistImage.gameObject);
 		po.addToWishListTMP = Tmp("Label", po.addToWishlistImage.gameObject);
-		Add<PackCircleBGAdjust>(Picture("CircleBG", page).gameObject);
+		Add<PackCircleBGAdjust>(Picture("CircleBG", page, "Backgrounds/menu_0").gameObject);
 
-		TranslateText buildRebuild = Title(Go("BuildRebuildButton", page), Translation.buildRebuild_20, false);
-		Add<BuildRebuildTextSplit>(buildRebuild.gameObject, b => { b.myTranslation = buildRebuild; b.myText = buildRebuild.myText; });
+		// the splitter before the translation, so that on a new enable it splits before being re-translated
+		Text buildRebuild = Label("Title", Go("BuildRebuildButton", page));
+		BuildRebuildTextSplit split = Add<BuildRebuildTextSplit>(buildRebuild.gameObject, b => b.myText = buildRebuild);
+		split.myTranslation = Add<TranslateText>(buildRebuild.gameObject, t => { t.myTranslation = Translation.buildRebuild_20; t.myText = buildRebuild; });
 
 		if (!bBanner)
 			return po;
