@@ -17,10 +17,12 @@ public static partial class UILevel
 		GameObject bottom = Go("BottomMenu", home);
 		TextMeshProUGUI[] texts = { Tmp("Collection", bottom, "MY COLLECTION"), Tmp("WishList", bottom, "WISH LIST") };
 		texts[1].fontSize = 30f;
+		Add<TranslateText>(texts[0].gameObject, t => { t.myTranslation = Translation.myCollection_2; t.myTMPText = texts[0]; t.bAllCaps = true; });
+		Add<TranslateText>(texts[1].gameObject, t => { t.myTranslation = Translation.wishList_3; t.myTMPText = texts[1]; t.bAllCaps = true; });
 		Add<TextGroupSize>(bottom, t => t.tmpObjects = texts);
 		Add<BottomMenuText>(bottom, b => {
 			b.myRect = bottom.GetComponent<RectTransform>(); b.tmpObjects = texts;
-			b.aspectMin = 1.333f; b.aspectMax = 1.778f; b.yPosMin = -300f; b.yPosMax = -400f;
+			b.aspectMin = 4f / 3f; b.aspectMax = 16f / 9f; b.yPosMin = -300f; b.yPosMax = -400f;
 			b.elements = new[] {
 				new myUILanguageElement { myLanguage = Language.English, fontSizeMin = 28f, fontSizeMax = 36f, posMin = 0f, posMax = 0f },
 				new myUILanguageElement { myLanguage = Language.Spanish, fontSizeMin = 22f, fontSizeMax = 30f, posMin = -20f, posMax = -10f },
@@ -40,7 +42,7 @@ public static partial class UILevel
 		Image poster = Picture("Poster", waves);
 		Add<ReleaseWaveSwitch>(waves, r => r.myImage = poster);
 		Text brandName = Label("Brand", waves);
-		Add<TranslateText>(brandName.gameObject, t => { t.myType = TranslateType.Brand; t.mySeries = Series.Portal; t.myText = brandName; });
+		Add<TranslateText>(brandName.gameObject, t => { t.myType = TranslateType.Brand; t.mySeries = Series.WizardOfOz; t.myText = brandName; });
 		Text packText = Label("PackText", waves);
 		Add<TranslateText>(packText.gameObject, t => { t.myType = TranslateType.Pack; t.packName = "Portal Lab"; t.myText = packText; });
 

@@ -25,7 +25,7 @@ public static partial class UILevel
 		Manager<ProductManager>(p => p.products = products);
 		PackNavigation pn = Manager<PackNavigation>();
 		Manager<BackButtonNavigation>();
-		Manager<LeavingApp>(l => { l.menuToReturnTo = MenuState.None; l.iPlayerAge = 10; });
+		Manager<LeavingApp>(l => { l.menuToReturnTo = MenuState.None; l.iPlayerAge = int.Parse(System.Environment.GetEnvironmentVariable("PLAYER_AGE") ?? "10"); });
 		Manager<YoutubeVideo>();
 		Manager<UIMoveCurve>(u => u.animCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f));
 		Manager<CharacterManager>(c => c.characters = Catalogue.Characters());
