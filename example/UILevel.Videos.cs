@@ -36,7 +36,7 @@ public static partial class UILevel
 
 		GameObject screenShots = Panel("ScreenShot", MenuState.ScreenShot);
 		Title(screenShots, Translation.gallery_19);
-		SpawnScreenShot shots = List<SpawnScreenShot>(screenShots, Prefab("Shot", s => Add<Image>(s)), 1, 2, out pv, out ps);
+		SpawnScreenShot shots = List<SpawnScreenShot>(screenShots, Prefab("Shot", s => Add<Image>(s)), 1, 1, out pv, out ps);
 		shots.bDontSpawnPages = true;
 		Add<DisplayScreenShots>(screenShots, d => { d.SP = shots; d.PV = pv; d.PS = ps; });
 	}
