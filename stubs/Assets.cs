@@ -253,13 +253,14 @@ namespace UnityEngine
 		byte[] m_Bytes;
 		string m_Error, m_Text;
 		float m_Progress;
+		Task m_Fetch;
 
 		public WWW(string url)
 		{
 			url ??= "";
 			if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
 			{
-				Task.Run(() => Fetch(url));
+				m_Fetch = Task.Run(() => Fetch(url));
 				return;
 			}
 			string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(url.Substring(7)) : url;
@@ -291,6 +292,14 @@ namespace UnityEngine
 			catch (Exception e) { m_Error = e.InnerException?.Message ?? e.Message; }
 			m_Progress = 1f;
 			m_Done = true;
+		}
+
+		// Frames here take no real time, so a coroutine that yields a download holds the frame
+		// until it ends (10 s at most), as if the network were fast.
+		internal bool Wait()
+		{
+			m_Fetch?.Wait(TimeSpan.FromSeconds(10));
+			return m_Done;
 		}
 
 		public bool isDone => m_Done;

@@ -802,7 +802,7 @@ namespace UnityEngine
 			switch (c.m_Wait)
 			{
 				case Coroutine n: return n.m_Done;
-				case WWW w: return w.isDone;
+				case WWW w: return w.Wait();
 				case WaitForSeconds _: return s_Time + Eps >= c.m_Until;
 				default: return true;
 			}

@@ -12,6 +12,13 @@ using Xunit;
 /// </summary>
 public static class Game
 {
+	// No outside host: the app's remote hosts go to a closed local port unless a test serves them.
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void NoOutsideHosts()
+	{
+		System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://127.0.0.1:1");
+	}
+
 	public static string Start(bool skipIntro = true, string persistentPath = null)
 	{
 		EngineHost.Reset();
