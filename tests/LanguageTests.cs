@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -39,17 +37,6 @@ public class LanguageTests : IDisposable
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + server.Port);
 		if (!served)
 			server.Dispose();
-	}
-
-	// Downloads take real time: frames run until done or 20 seconds pass.
-	static void Until(Func<bool> done)
-	{
-		Stopwatch clock = Stopwatch.StartNew();
-		while (!done() && clock.Elapsed.TotalSeconds < 20)
-		{
-			Thread.Sleep(20);
-			App.Run("wait 0.1");
-		}
 	}
 
 	static void PackPage()
@@ -110,7 +97,7 @@ public class LanguageTests : IDisposable
 	{
 		Hosts(true);
 		Game.Start();
-		Until(() => Game.Screen.Contains("AlertFromServer: \"New figures are out now!\""));
+		Assert.Contains("AlertFromServer: \"New figures are out now!\"", Game.Screen);
 
 		App.Run("LanguageController ChangeLanguage Spanish");
 		Assert.Contains("AlertFromServer: \"¡Ya hay figuras nuevas!\"", Game.Screen);
@@ -124,7 +111,6 @@ public class LanguageTests : IDisposable
 		Assert.Equal(MenuState.Home, Game.State);
 
 		App.Run("MenuStates ChangeState 18");
-		Until(() => log.Contains("Internet Connection = True"));
 		Assert.Contains("CARGANDO", Game.Screen);
 		Assert.DoesNotContain("SIN CONEXIÓN", Game.Screen);
 	}
@@ -134,11 +120,10 @@ public class LanguageTests : IDisposable
 	{
 		Hosts(false);
 		Game.Start();
-		Until(() => log.Contains("www.error = "));
+		Assert.Contains("www.error = ", log);
 		Assert.DoesNotContain("AlertFromServer", Game.Screen);
 
 		App.Run("MenuStates ChangeState 18");
-		Until(() => log.Contains("Internet Connection = False"));
 		Assert.Contains("NO CONNECTION", Game.Screen);
 		Assert.DoesNotContain("LOADING", Game.Screen);
 	}
