@@ -5,18 +5,25 @@ using static Scene;
 
 public static partial class UILevel
 {
+	// A collection panel's list view, its empty view and its share button.
+	static ShowUI Views(GameObject panel, string empty, out GameObject packs, out GameObject noPacks)
+	{
+		packs = Go("Packs", panel);
+		noPacks = Go("NoPacks", panel);
+		Label("Text", noPacks, empty);
+		GameObject share = Go("ShareButton", panel);
+		Label("Text", share, "SHARE");
+		return Add<ShowUI>(share, s => s.goPanel = share);
+	}
+
 	static void CollectionScreens()
 	{
 		// My Collection: the list with its filter, or the empty view
 		GameObject collection = Panel("MyCollection", MenuState.MyCollection);
 		ShowUI collectionUI = collection.transform.parent.GetComponent<ShowUI>();
 		Title(collection, Translation.myCollection_2);
-		GameObject packsView = Go("Packs", collection);
-		GameObject noPacks = Go("NoPacks", collection);
-		Label("Text", noPacks, "No packs yet");
-		GameObject share = Go("ShareButton", collection);
-		Label("Text", share, "SHARE");
-		ShowUI shareUI = Add<ShowUI>(share, s => s.goPanel = share);
+		GameObject packsView, noPacks;
+		ShowUI shareUI = Views(collection, "No packs yet", out packsView, out noPacks);
 		Add<NoPacksSwitch>(collection, n => { n.bCollection = true; n.goPacksCollection = packsView; n.goNoPacksCollection = noPacks; n.shareButtonUI = shareUI; });
 		PageView pv; PageScroll ps; ProgressBar bar;
 		SpawnProduct boxes = List<SpawnProduct>(packsView, Box(), 2, 2, out pv, out ps);
@@ -33,12 +40,8 @@ public static partial class UILevel
 		// Wish List
 		GameObject wishList = Panel("WishList", MenuState.WishList);
 		Title(wishList, Translation.wishList_3);
-		GameObject wishedView = Go("Packs", wishList);
-		GameObject noWishes = Go("NoPacks", wishList);
-		Label("Text", noWishes, "No wishes yet");
-		GameObject wishShare = Go("ShareButton", wishList);
-		Label("Text", wishShare, "SHARE");
-		ShowUI wishShareUI = Add<ShowUI>(wishShare, s => s.goPanel = wishShare);
+		GameObject wishedView, noWishes;
+		ShowUI wishShareUI = Views(wishList, "No wishes yet", out wishedView, out noWishes);
 		Add<NoPacksSwitch>(wishList, n => { n.bWishlist = true; n.goPacksWishlist = wishedView; n.goNoPacksWishlist = noWishes; n.shareButtonUI = wishShareUI; });
 		SpawnProduct wished = List<SpawnProduct>(wishedView, Box(), 2, 2, out pv, out ps);
 		Progress(wishedView, out bar);
