@@ -56,7 +56,6 @@ namespace UnityEngine
 		}
 
 		public static string loadedLevelName => EngineHost.s_LevelName;
-		public static int loadedLevel => EngineHost.s_Level;
 		public static void LoadLevel(string name) => EngineHost.LoadLevel(name);
 		public static bool isEditor => false;
 
@@ -112,12 +111,9 @@ namespace UnityEngine
 		static bool Mouse(int b, bool down, bool edge) =>
 			b >= 0 && b < EngineHost.s_Mouse.Length && EngineHost.s_Mouse[b] == down && (!edge || EngineHost.s_MouseFrame[b] == EngineHost.s_Frame);
 		public static bool GetMouseButton(int button) => Mouse(button, true, false);
-		public static bool GetMouseButtonDown(int button) => Mouse(button, true, true);
 		public static bool GetMouseButtonUp(int button) => Mouse(button, false, true);
 
 		static int Pressed(string key) => EngineHost.s_Keys.TryGetValue(key.ToLowerInvariant(), out var f) ? f : -10;
-		public static bool GetKey(string name) => Pressed(name) == EngineHost.s_Frame;
-		public static bool GetKeyDown(string name) => Pressed(name) == EngineHost.s_Frame;
 		public static bool GetKeyUp(string name) => Pressed(name) + 1 == EngineHost.s_Frame;
 	}
 
@@ -237,13 +233,9 @@ namespace UnityEngine
 		}
 		static void Set(string key, string value) { Data[key ?? ""] = value ?? ""; Save(); }
 
-		public static bool HasKey(string key) => Data.ContainsKey(key ?? "");
 		public static int GetInt(string key, int defaultValue = 0) =>
 			Data.TryGetValue(key ?? "", out var v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out var r) ? r : defaultValue;
 		public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
-		public static string GetString(string key, string defaultValue = "") => Data.TryGetValue(key ?? "", out var v) ? v : defaultValue;
-		public static void SetString(string key, string value) => Set(key, value);
-		public static void DeleteAll() { Data.Clear(); Save(); }
 	}
 
 	// A plain path or file:// reads the file at once; http(s) downloads in the background.
@@ -335,7 +327,6 @@ namespace UnityEngine
 			get => m_AspectSet ? m_Aspect : pixelWidth / (float)pixelHeight;
 			set { m_Aspect = value; m_AspectSet = true; }
 		}
-		public void ResetAspect() => m_AspectSet = false;
 		public int pixelWidth => Screen.width;
 		public int pixelHeight => Screen.height;
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
@@ -399,7 +390,7 @@ namespace UnityEngine
 			if (i >= 0) m_Clips[i] = clip;
 			else { m_Names.Add(newName); m_Clips.Add(clip); }
 		}
-		public AnimationClip GetClip(string name) { int i = m_Names.IndexOf(name); return i < 0 ? null : m_Clips[i]; }
+		AnimationClip GetClip(string name) { int i = m_Names.IndexOf(name); return i < 0 ? null : m_Clips[i]; }
 
 		public bool Play() => m_Clip ? Begin(m_Clip, m_Clip.name) : false;
 		public bool Play(string animation)

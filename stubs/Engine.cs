@@ -217,7 +217,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time);
 		public void CancelInvoke() => EngineHost.CancelInvokes(this, null);
 		public void CancelInvoke(string methodName) => EngineHost.CancelInvokes(this, methodName);
-		public bool IsInvoking(string methodName) => EngineHost.s_Invokes.Any(i => ReferenceEquals(i.Target, this) && i.Name == methodName && !i.Cancelled);
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -239,7 +238,6 @@ namespace UnityEngine
 			Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 			return null;
 		}
-		public void StopAllCoroutines() => EngineHost.StopCoroutines(this);
 	}
 
 	public sealed class Coroutine
@@ -348,7 +346,6 @@ namespace UnityEngine
 
 		public static float FixedStep = 0.02f;
 		public static float time => (float)s_Time;
-		public static int frameCount => s_Frame;
 		public static bool Quiet;
 		public static string LastOpenedUrl { get; internal set; }
 		public static string LastMovie { get; internal set; }

@@ -131,18 +131,13 @@ namespace UnityEngine
 		public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
 		public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-		public static float Min(float a, float b) => a < b ? a : b;
-		public static int Min(int a, int b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
 		public static int Max(int a, int b) => a > b ? a : b;
-		public static bool Approximately(float a, float b) =>
-			Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
 	}
 
 	public static class Random
 	{
-		static System.Random s_Rng = new System.Random();
-		public static void InitState(int seed) => s_Rng = new System.Random(seed);
+		static readonly System.Random s_Rng = new System.Random();
 		// Both ends included.
 		public static float Range(float min, float max) => min + (float)s_Rng.NextDouble() * (max - min);
 		// max excluded; min when the range is empty.

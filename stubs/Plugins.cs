@@ -48,7 +48,6 @@ namespace MMT
 public class Fisheye : MonoBehaviour
 {
 	public float strengthX = 0.05f;
-	public float strengthY = 0.05f;
 }
 
 public class FastBloom : MonoBehaviour { }

@@ -16,7 +16,6 @@ namespace UnityEngine.EventSystems
 	{
 		public Vector2 position { get; set; }
 		public Vector2 pressPosition { get; set; }
-		public Vector2 delta { get; set; }
 	}
 }
 
@@ -55,7 +54,6 @@ namespace UnityEngine.UI
 		public RectTransform content { get; set; }
 		public Vector2 velocity { get; set; }
 		public float horizontalNormalizedPosition { get; set; }
-		public float verticalNormalizedPosition { get; set; }
 	}
 }
 

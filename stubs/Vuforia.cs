@@ -29,7 +29,6 @@ namespace Vuforia
 	{
 		readonly List<string> m_Targets = new List<string>();
 
-		public IList<string> TargetNames => m_Targets.AsReadOnly();
 
 		static string FileOf(string name) => Application.streamingAssetsPath + "/QCAR/" + name + ".xml";
 		public static bool Exists(string name) => File.Exists(FileOf(name));
@@ -62,7 +61,7 @@ namespace Vuforia
 			if (!m_Active.Contains(dataSet)) m_Active.Add(dataSet);
 			return true;
 		}
-		public IEnumerable<DataSet> GetActiveDataSets() => m_Active.ToArray();
+		internal IEnumerable<DataSet> GetActiveDataSets() => m_Active.ToArray();
 	}
 
 	public class StateManager
@@ -110,7 +109,6 @@ namespace Vuforia
 
 		public string TrackableName { get => mTrackableName; set => mTrackableName = value; }
 		public Trackable Trackable => new NamedTrackable { Name = mTrackableName };
-		public Status CurrentStatus => m_Status;
 
 		public void RegisterTrackableEventHandler(ITrackableEventHandler handler)
 		{
