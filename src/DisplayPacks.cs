@@ -188,8 +188,7 @@ public class DisplayPacks : MonoBehaviour {
 		print("PacksBrand");
 		
 		string brand = LanguageController.LC.GetTranslation(brandsTrans);
-		// The title is always the literal "BRANDS"; the translation fetched above is not used.
-		tPackTypeNameTMP.text = "BRANDS";
+		tPackTypeNameTMP.text = brand.ToUpper();
 
 		print("bSeries = " + PackNavigation.PN.currentSeriesType);
 

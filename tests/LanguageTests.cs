@@ -56,6 +56,8 @@ public class LanguageTests : IDisposable
 		App.Run("LanguageController ChangeLanguage Spanish");
 		foreach (string text in new[] { "Paquete 71201: Ghost Hunter", "Cazadora de Fantasmas", "AÑADIR A LA COLECCIÓN", "Construye /\\nReconstruye", "Añade un paquete de Ghostbusters para desbloquear" })
 			Assert.Contains(text, Game.Screen);
+		App.Run("MenuStates ChangeState 9");
+		Assert.Contains("Title: \"MARCAS\"", Game.Screen);
 
 		App.Run("LanguageController ChangeLanguage Klingon");
 		App.Run("MenuStates ChangeState 22");
