@@ -29,6 +29,16 @@ public class DisplayProduct : MonoBehaviour
 	{
         // Rebuilds the view on every enable.
         NormalDisplay();
+
+		if (PS != null)
+		{
+			PS.dOnChangePage += LoadMore;
+		}
+
+		if (showAllMenu != null)
+		{
+			showAllMenu.dOnFilterChanged += FilterBySeries;
+		}
 	}
 
     public void NormalDisplay()
@@ -71,18 +81,6 @@ public class DisplayProduct : MonoBehaviour
 		if (PV != null)
 		{
 			PV.StartView((int)SP.pages);
-		}
-
-		if (PS != null)
-		{
-			// NormalDisplay runs again when the filter is set to All, which adds these handlers
-			// again, so one event can fire them more than once.
-			PS.dOnChangePage += LoadMore;
-		}
-
-		if (showAllMenu != null)
-		{
-			showAllMenu.dOnFilterChanged += FilterBySeries;
 		}
     }
 

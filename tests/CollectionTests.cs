@@ -106,6 +106,12 @@ public class CollectionTests
 		Assert.Contains("ShowAllMenu: \"Show all\"", Game.Screen);
 		Assert.Contains("[71204]", Game.Screen);
 		Assert.Equal("3/9", Progress);
+
+		Collect("71170", "71201", "71203", "71205", "71206", "71208");
+		App.Run("MenuStates ChangeState 0");
+		App.Run("MenuStates ChangeState 2");
+		App.Run("PageScroll NextPage");
+		Assert.Equal(4, App.Find("Page(Clone)#2").transform.childCount);
 	}
 
 	[Fact]
