@@ -60,8 +60,7 @@ public class CameraFX : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // In the Scan state the effects are switched off; in other states fisheye and bloom come
-        // back on, but vignetting stays as it was.
+        // In the Scan state the effects are switched off; in other states they come back on.
         if (MenuStates.MS.currentState == MenuState.Scan)
         {
             if (fisheye.enabled)
@@ -78,6 +77,7 @@ public class CameraFX : MonoBehaviour {
             {
                 fisheye.enabled = true;
                 bloom.enabled = true;
+                vignette.enabled = true;
             }
         }
 

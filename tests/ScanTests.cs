@@ -32,6 +32,7 @@ public class ScanTests
 		Assert.True(TargetFound.TF.goSpheres.activeSelf);
 		Assert.False(SRS.ARCamera.enabled);
 		Assert.Equal(CameraClearFlags.SolidColor, SRS.UICamera.clearFlags);
+		Assert.True(Object.FindObjectOfType<Vignetting>().enabled);
 		Assert.True(BadgeManager.BM.badges.Single(b => b.badgeType == BadgeType.Scan).bCompleted);
 
 		App.Run("MenuStates ChangeState 10");
