@@ -84,9 +84,12 @@ public static class App
 	{
 		string[] words = rest.Split(' ');
 		float dx = Number(words[0]);
-		GameObject target = words.Length > 1 ? Find(words[1]) : UISwipe.UIS != null ? UISwipe.UIS.gameObject : null;
+		GameObject target = words.Length > 1 ? Find(words[1]) : UISwipe.UIS != null && UISwipe.UIS.gameObject.activeInHierarchy ? UISwipe.UIS.gameObject : null;
 		if (target == null)
+		{
+			Console.WriteLine("no active object " + (words.Length > 1 ? words[1] : "UISwipe"));
 			return;
+		}
 		Vector2 start = new Vector2(500f, 500f);
 		PointerEventData data = new PointerEventData { pressPosition = start, position = start };
 		foreach (IBeginDragHandler handler in target.GetComponents<IBeginDragHandler>())
