@@ -30,6 +30,8 @@ public static partial class UILevel
 		Add<UISwipe>(Go("Swipe", packs), s => s.pageTurnDist = 200f);
 		PackAllFigures po = PackPage(packs, false);
 		pn.PO = po;
+		// the list the pack page steps through, which takes the back button's "keep the view"
+		Packs(packs, List<SpawnProduct>(packs, Box(), 2, 2, out pv, out ps), pv, ps, null);
 		AnimationCurve linear = AnimationCurve.Linear(0f, 0f, 1f, 1f);
 		RectTransform left = Go("LeftSpot", packs).GetComponent<RectTransform>();
 		RectTransform right = Go("RightSpot", packs).GetComponent<RectTransform>();

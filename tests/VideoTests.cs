@@ -148,6 +148,8 @@ public class VideoTests : IDisposable
 
 		App.Run("BackButtonNavigation ChangeState");
 		Assert.Equal(MenuState.Packs, Game.State);
+		OpenPack(2);
+		Assert.Equal("71206", PackNavigation.PN.currentPack.Number);
 	}
 
 	[Fact]
