@@ -44,9 +44,8 @@ public static partial class UILevel
 		ShowUI wishShareUI = Views(wishList, "No wishes yet", out wishedView, out noWishes);
 		Add<NoPacksSwitch>(wishList, n => { n.bWishlist = true; n.goPacksWishlist = wishedView; n.goNoPacksWishlist = noWishes; n.shareButtonUI = wishShareUI; });
 		SpawnProduct wished = List<SpawnProduct>(wishedView, Box(), 2, 2, out pv, out ps);
-		Progress(wishedView, out bar);
 		DragSnapper snapper = Add<DragSnapper>(wished.gameObject, d => d.scroll = wished.GetComponent<ScrollRect>());
-		Add<DisplayCollection>(wishedView, d => { d.bWishlist = true; d.SP = wished; d.PV = pv; d.DS = snapper; d.PB = bar; });
+		Add<DisplayCollection>(wishedView, d => { d.bWishlist = true; d.SP = wished; d.PV = pv; d.DS = snapper; });
 
 		// Share
 		GameObject sharePanel = Panel("Share", MenuState.Share);
