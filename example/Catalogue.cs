@@ -91,14 +91,6 @@ public static class Catalogue
 		return list;
 	}
 
-	public static string[] TextRowNames()
-	{
-		string[] list = new string[96];
-		foreach (Translation translation in System.Enum.GetValues(typeof(Translation)))
-			list[int.Parse(translation.ToString().Split('_')[1])] = translation.ToString();
-		return list;
-	}
-
 	// Badge id order: name and description, English then Spanish.
 	static readonly string[,] badgeTexts = {
 		{ "Collector", "Collect two packs", "Coleccionista", "Colecciona dos paquetes" },
@@ -118,14 +110,6 @@ public static class Catalogue
 		BadgeTranslation[] list = new BadgeTranslation[badgeTexts.GetLength(0)];
 		for (int i = 0; i < list.Length; i++)
 			list[i] = new BadgeTranslation { id = "" + i, Name = badgeTexts[i, spanish ? 2 : 0], Description = badgeTexts[i, spanish ? 3 : 1] };
-		return list;
-	}
-
-	public static string[] BadgeRowNames()
-	{
-		string[] list = new string[badgeTexts.GetLength(0)];
-		for (int i = 0; i < list.Length; i++)
-			list[i] = "" + i;
 		return list;
 	}
 
@@ -187,12 +171,10 @@ public static class Catalogue
 	// Fills every language of a LanguageController.
 	public static void Translations(LanguageController lc)
 	{
-		lc.rowNames = TextRowNames();
 		lc.english = Texts(false);
 		lc.spanish = Texts(true);
 		lc.danish = lc.dutch = lc.french = lc.german = lc.english;
 
-		lc.rowNamesBadge = BadgeRowNames();
 		lc.englishBadge = BadgeTexts(false);
 		lc.spanishBadge = BadgeTexts(true);
 		lc.danishBadge = lc.dutchBadge = lc.frenchBadge = lc.germanBadge = lc.englishBadge;
@@ -207,7 +189,6 @@ public static class Catalogue
 		lc.spanishCharacter = CharacterTexts(1);
 		lc.danishCharacter = lc.dutchCharacter = lc.frenchCharacter = lc.germanCharacter = lc.englishCharacter;
 
-		lc.rowNamesBrand = BrandTexts(false);
 		lc.englishBrand = BrandTexts(false);
 		lc.spanishBrand = BrandTexts(true);
 		lc.danishBrand = lc.dutchBrand = lc.frenchBrand = lc.germanBrand = lc.englishBrand;
