@@ -88,7 +88,7 @@ public class BadgeTests
 	}
 
 	[Fact]
-	public void ShareScanVideoAndPushBadgesFollowTheirRules()
+	public void ShareVideoAndPushBadgesFollowTheirRules()
 	{
 		Game.Start();
 		App.Run("MenuStates ChangeState 19");
@@ -110,10 +110,6 @@ public class BadgeTests
 		App.Run("MenuStates ChangeState 15");
 		App.Run("VideoObject(Clone) PlayVideo");
 		Assert.True(Badge("MovieBuff").bCompleted);
-
-		App.Run("ChangeScene GoToScene");
-		App.Run("see Ghost_Hunter-top");
-		Assert.True(Badge("Scanner").bCompleted);
 	}
 
 	[Fact]

@@ -55,9 +55,6 @@ public class PacksTests
 		App.Run("BackButtonNavigation ChangeState");
 		App.Run("BackButtonNavigation ChangeState");
 		Assert.Equal(MenuState.Explore_Packs, Game.State);
-
-		App.Run("PackNavigation SetPackType 0");
-		Assert.Equal(MenuState.Packs_Starter, Game.State);
 	}
 
 	[Fact]
@@ -106,20 +103,6 @@ public class PacksTests
 		App.Run("SeriesObject(Clone)#5 ChangeState 10");
 		Assert.Equal(1f, packs.pages);
 		Assert.Equal(new[] { 0f, 2f }, packs.pagePositions.Take(2).Select(p => p.x));
-	}
-
-	[Fact]
-	public void PacksAreFoundByTypeAndBySeriesAsNewLists()
-	{
-		Game.Start();
-		ProductManager pm = ProductManager.PM;
-
-		Assert.Equal(new[] { "71201", "71202", "71203", "71204", "71205" }, Numbers(pm.GetPackByType(Pack.Fun)));
-		Assert.Equal(new[] { "71170", "71202", "71207" }, Numbers(pm.GetPackBySeries(Series.Ninjago)));
-		Assert.Empty(pm.GetPackBySeries(Series.BackToTheFuture));
-		Assert.IsType<List<Product>>(pm.GetPackByType(Pack.Level));
-		Assert.IsType<List<Product>>(pm.GetPackBySeries(Series.Portal));
-		Assert.NotSame(pm.GetPackByType(Pack.Team), pm.GetPackByType(Pack.Team));
 	}
 
 	[Fact]

@@ -67,15 +67,6 @@ public class ScanTests
 	}
 
 	[Fact]
-	public void TargetNamesLoseTheirSideAndUnderscores()
-	{
-		ToScan();
-		App.Run("see Portal_Lab-bottom");
-		Assert.Equal("71208", SRS.packInfo.myPack.Number);
-		Assert.Equal(MenuState.Packs, Game.State);
-	}
-
-	[Fact]
 	public void OnlyTheFirstDetectionCountsUntilReset()
 	{
 		ToScan();

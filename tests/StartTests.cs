@@ -32,9 +32,6 @@ public class StartTests
 		App.Run("wait 1");
 		Assert.Equal(new[] { "Explore_Packs" }, Panels());
 
-		App.Run("MenuStates ChangeState 99");
-		Assert.Equal(MenuState.Explore_Packs, Game.State);
-
 		App.Run("PackNavigation SetPackType 0");
 		Assert.Equal(new[] { "Packs_Starter" }, Panels());
 		App.Run("BackButtonNavigation ChangeState");

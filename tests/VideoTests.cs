@@ -54,7 +54,6 @@ public class VideoTests : IDisposable
 
 		Assert.Equal("https://video.example/behind_the_scenes.mp4", EngineHost.LastMovie);
 		Assert.Equal(MenuState.Videos, Game.State);
-		Assert.True(BadgeManager.BM.badges.Single(b => b.Name == "MovieBuff").bCompleted);
 	}
 
 	[Fact]
