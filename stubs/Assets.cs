@@ -22,7 +22,6 @@ namespace UnityEngine
 		internal static void Raise(string condition, string stackTrace, LogType type) => logMessageReceived?.Invoke(condition, stackTrace, type);
 
 		static string s_Data, s_Streaming, s_Persistent;
-		internal static SystemLanguage? s_Language;
 
 		// DATA_PATH, else the first "Assets" folder above the current folder (then above the program).
 		public static string dataPath { get => s_Data ??= FindData(); set => s_Data = value; }
@@ -65,12 +64,11 @@ namespace UnityEngine
 			EngineHost.Device("open url " + url);
 		}
 
-		// From the current UI culture unless the host sets it.
+		// From the current UI culture.
 		public static SystemLanguage systemLanguage
 		{
 			get
 			{
-				if (s_Language.HasValue) return s_Language.Value;
 				switch (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
 				{
 					case "en": return SystemLanguage.English;
@@ -82,7 +80,6 @@ namespace UnityEngine
 					default: return SystemLanguage.Unknown;
 				}
 			}
-			set => s_Language = value;
 		}
 	}
 
@@ -95,7 +92,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime => EngineHost.FixedStep;
-		public static float time => EngineHost.time;
 	}
 
 	public static class Debug
@@ -130,7 +126,6 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Sprite() { }
 		public Sprite(string name) { this.name = name; }
 	}
 
@@ -144,21 +139,17 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; }
-		public TextAsset() : this("") { }
 		public TextAsset(string text) { this.text = text ?? ""; }
-		public override string ToString() => text;
 	}
 
 	// <dataPath>/Resources/<path>.<any extension>; the same asset object comes back for a path.
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
-		static readonly string[] s_Images = { ".png", ".jpg", ".jpeg", ".psd", ".tga", ".gif", ".bmp" };
-		static readonly string[] s_Audio = { ".wav", ".mp3", ".ogg", ".aif", ".aiff" };
+		static readonly string[] s_Images = { ".png" };
 		internal static void ResetCache() => s_Cache.Clear();
 
 		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-		public static Object Load(string path) => Load(path, typeof(Object));
 		public static Object Load(string path, Type type)
 		{
 			if (string.IsNullOrEmpty(path)) return null;
@@ -175,7 +166,7 @@ namespace UnityEngine
 			}
 			if (file == null) return null;
 			string ext = Path.GetExtension(file).ToLowerInvariant(), name = Path.GetFileNameWithoutExtension(file);
-			if (type == typeof(Object)) type = s_Images.Contains(ext) ? typeof(Sprite) : s_Audio.Contains(ext) ? typeof(AudioClip) : typeof(TextAsset);
+			if (type == typeof(Object)) type = s_Images.Contains(ext) ? typeof(Sprite) : typeof(TextAsset);
 			string key = file + "|" + type.FullName;
 			if (s_Cache.TryGetValue(key, out var o) && o) return o;
 			if (type == typeof(Sprite)) o = new Sprite(name);
@@ -225,7 +216,7 @@ namespace UnityEngine
 			return sb.ToString();
 		}
 
-		public static void Save()
+		static void Save()
 		{
 			var d = Data;
 			Directory.CreateDirectory(Path.GetDirectoryName(s_File));
@@ -403,7 +394,6 @@ namespace UnityEngine
 			m_Playing = c; m_PlayingName = name; m_Time = 0f; m_Advanced = false; m_Generation++;
 			return true;
 		}
-		public void Stop() { m_Playing = null; m_PlayingName = null; m_Generation++; }
 
 		internal void Advance(float dt)
 		{

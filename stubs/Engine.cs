@@ -71,12 +71,7 @@ namespace UnityEngine
 		internal readonly List<Component> m_Components = new List<Component>();
 		internal bool m_Active = true, m_Keep;
 
-		public GameObject() : this("New Game Object", false) { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (var t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool rect)
 		{
 			this.name = name;
@@ -150,7 +145,6 @@ namespace UnityEngine
 			foreach (var c in m_Components) if (!c.m_Destroyed && c is T t) return t;
 			return default;
 		}
-		public Component GetComponent(Type type) => m_Components.FirstOrDefault(c => !c.m_Destroyed && type.IsInstanceOfType(c));
 		public T[] GetComponents<T>() => m_Components.Where(c => !c.m_Destroyed).OfType<T>().ToArray();
 		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -185,11 +179,8 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
-		public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
-		public void SendMessage(string methodName, object value = null) => m_GameObject.SendMessage(methodName, value);
 	}
 
 	public class Behaviour : Component
@@ -215,7 +206,6 @@ namespace UnityEngine
 		public static void print(object message) => Debug.Log(message);
 
 		public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time);
-		public void CancelInvoke() => EngineHost.CancelInvokes(this, null);
 		public void CancelInvoke(string methodName) => EngineHost.CancelInvokes(this, methodName);
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -257,7 +247,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_Parent;
 		internal readonly List<Transform> m_Children = new List<Transform>();
@@ -291,8 +281,6 @@ namespace UnityEngine
 			eulerAngles = new Vector3(Wrap(e.x + xAngle), Wrap(e.y + yAngle), Wrap(e.z + zAngle));
 		}
 		static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
-
-		public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
 		internal virtual void CopyFrom(Transform s)
 		{
@@ -345,7 +333,6 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, int> s_Keys = new Dictionary<string, int>();
 
 		public static float FixedStep = 0.02f;
-		public static float time => (float)s_Time;
 		public static bool Quiet;
 		public static string LastOpenedUrl { get; internal set; }
 		public static string LastMovie { get; internal set; }
@@ -426,7 +413,6 @@ namespace UnityEngine
 			PlayerPrefs.ResetCache(); Resources.ResetCache();
 			Vuforia.TrackerManager.ResetInstance();
 			Screen.width = 1920; Screen.height = 1080;
-			Application.s_Language = null;
 			Debug.isDebugBuild = true;
 			LastOpenedUrl = LastMovie = LastSound = null;
 		}

@@ -11,7 +11,6 @@ namespace MMT
 
 		[SerializeField] string m_path = "";
 		public float length;                   // seconds the movie lasts (set by the host)
-		public bool playAutomatically = true;
 		[System.NonSerialized] bool m_Playing;
 		[System.NonSerialized] float m_Played;
 
@@ -31,7 +30,7 @@ namespace MMT
 
 		void Start()
 		{
-			if (playAutomatically) Play();
+			Play();
 		}
 
 		void Update()

@@ -14,10 +14,8 @@ namespace UnityEngine
 		readonly string m_Root;
 		TcpListener m_Listener;
 		volatile bool m_Running;
-		int m_Requests;
 
 		public int Port { get; private set; }
-		public int Requests => m_Requests;
 
 		public StubServer(int port, string rootFolder)
 		{
@@ -54,34 +52,27 @@ namespace UnityEngine
 				{
 					var stream = client.GetStream();
 					stream.ReadTimeout = 10000;
-					string[] request = ReadHead(stream).Split("\r\n")[0].Split(' ');
-					Interlocked.Increment(ref m_Requests);
+					string target = ReadHead(stream).Split("\r\n")[0].Split(' ')[1];
 					int code = 404;
 					string type = "text/plain; charset=utf-8";
 					byte[] body = Encoding.UTF8.GetBytes("not found\n");
-					if (request.Length < 2) { code = 400; body = Encoding.UTF8.GetBytes("bad request\n"); }
-					else if (request[0] != "GET" && request[0] != "HEAD") { code = 501; body = Encoding.UTF8.GetBytes("not implemented\n"); }
-					else
+					if (target.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || target.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+						target = new Uri(target).AbsolutePath;
+					int q = target.IndexOfAny(new[] { '?', '#' });
+					if (q >= 0) target = target.Substring(0, q);
+					string file = Path.GetFullPath(Path.Combine(m_Root, Uri.UnescapeDataString(target).TrimStart('/')));
+					if (file.StartsWith(m_Root + Path.DirectorySeparatorChar) && File.Exists(file))
 					{
-						string target = request[1];
-						if (target.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || target.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
-							target = new Uri(target).AbsolutePath;
-						int q = target.IndexOfAny(new[] { '?', '#' });
-						if (q >= 0) target = target.Substring(0, q);
-						string file = Path.GetFullPath(Path.Combine(m_Root, Uri.UnescapeDataString(target).TrimStart('/')));
-						if (file.StartsWith(m_Root + Path.DirectorySeparatorChar) && File.Exists(file))
-						{
-							code = 200;
-							body = File.ReadAllBytes(file);
-							if (Array.IndexOf(new[] { ".txt", ".xml", ".json", ".csv" }, Path.GetExtension(file).ToLowerInvariant()) < 0)
-								type = "application/octet-stream";
-						}
+						code = 200;
+						body = File.ReadAllBytes(file);
+						if (Array.IndexOf(new[] { ".txt", ".xml", ".json", ".csv" }, Path.GetExtension(file).ToLowerInvariant()) < 0)
+							type = "application/octet-stream";
 					}
-					string reason = code == 200 ? "OK" : code == 404 ? "Not Found" : code == 400 ? "Bad Request" : "Not Implemented";
+					string reason = code == 200 ? "OK" : "Not Found";
 					var head = Encoding.ASCII.GetBytes("HTTP/1.1 " + code + " " + reason + "\r\nContent-Type: " + type +
 						"\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
 					stream.Write(head, 0, head.Length);
-					if (request[0] != "HEAD") stream.Write(body, 0, body.Length);
+					stream.Write(body, 0, body.Length);
 					stream.Flush();
 					client.Client.Shutdown(SocketShutdown.Send);
 				}

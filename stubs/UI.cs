@@ -31,7 +31,6 @@ namespace UnityEngine.UI
 	{
 		[SerializeField] string m_Text = "";
 		public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
-		public int fontSize { get; set; } = 14;
 	}
 
 	public class Image : Graphic
@@ -51,7 +50,6 @@ namespace UnityEngine.UI
 
 	public class ScrollRect : UIBehaviour
 	{
-		public RectTransform content { get; set; }
 		public Vector2 velocity { get; set; }
 		public float horizontalNormalizedPosition { get; set; }
 	}

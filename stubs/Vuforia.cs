@@ -84,18 +84,14 @@ namespace Vuforia
 
 		// The host's camera: every live, active TrackableBehaviour of that name whose target is in an
 		// activated dataset becomes TRACKED (seen) or NOT_FOUND (lost) and tells its handlers.
-		// Returns how many were told.
-		public int CameraSees(string targetName, bool seen)
+		public void CameraSees(string targetName, bool seen)
 		{
-			int told = 0;
 			foreach (var tb in m_State.GetTrackableBehaviours().ToArray())
 			{
 				if (!tb.isActiveAndEnabled || tb.TrackableName != targetName) continue;
 				if (!m_Tracker.GetActiveDataSets().Any(d => d.Contains(tb.Trackable))) continue;
 				tb.SetStatus(seen ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NOT_FOUND);
-				told++;
 			}
-			return told;
 		}
 	}
 
