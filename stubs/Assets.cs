@@ -146,7 +146,6 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
-		static readonly string[] s_Images = { ".png" };
 		internal static void ResetCache() => s_Cache.Clear();
 
 		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
@@ -165,8 +164,7 @@ namespace UnityEngine
 				if (file == null && string.Equals(s, stem, StringComparison.OrdinalIgnoreCase)) file = f;
 			}
 			if (file == null) return null;
-			string ext = Path.GetExtension(file).ToLowerInvariant(), name = Path.GetFileNameWithoutExtension(file);
-			if (type == typeof(Object)) type = s_Images.Contains(ext) ? typeof(Sprite) : typeof(TextAsset);
+			string name = Path.GetFileNameWithoutExtension(file);
 			string key = file + "|" + type.FullName;
 			if (s_Cache.TryGetValue(key, out var o) && o) return o;
 			if (type == typeof(Sprite)) o = new Sprite(name);
