@@ -72,7 +72,7 @@ public class BackButtonNavigation : MonoBehaviour {
 		}
 		if (MS.currentState == MenuState.ScreenShot) {
 			print ("Packs");
-			bDontReloadState = true;
+			bDontReloadState = !bStarter;
 
 			if (!bStarter) {
 				MS.ChangeState (MenuState.Packs);
@@ -85,7 +85,7 @@ public class BackButtonNavigation : MonoBehaviour {
 		if (MS.currentState == MenuState.VideoChooseCharacter) {
 			print ("Packs");
 
-			bDontReloadState = true;
+			bDontReloadState = !bStarter;
 
 			if (!bStarter) {
 				MS.ChangeState (MenuState.Packs);

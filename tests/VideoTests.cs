@@ -124,6 +124,8 @@ public class VideoTests : IDisposable
 		App.Run("BackButtonNavigation ChangeState");
 		Assert.Equal(MenuState.Packs_Starter, Game.State);
 		Assert.False(BackButtonNavigation.BBN.bStarter);
+		OpenPack(2);
+		Assert.Equal("71206", PackNavigation.PN.currentPack.Number);
 	}
 
 	[Fact]
