@@ -132,8 +132,6 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length { get; set; }
-		public AudioClip() { }
-		public AudioClip(string name, float length = 0f) { this.name = name; this.length = length; }
 	}
 
 	public class TextAsset : Object
@@ -168,8 +166,6 @@ namespace UnityEngine
 			string key = file + "|" + type.FullName;
 			if (s_Cache.TryGetValue(key, out var o) && o) return o;
 			if (type == typeof(Sprite)) o = new Sprite(name);
-			else if (type == typeof(AudioClip)) o = new AudioClip(name);
-			else if (type == typeof(TextAsset)) o = new TextAsset(File.ReadAllText(file)) { name = name };
 			else return null;
 			return s_Cache[key] = o;
 		}
