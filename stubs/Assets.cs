@@ -140,14 +140,14 @@ namespace UnityEngine
 		public TextAsset(string text) { this.text = text ?? ""; }
 	}
 
-	// <dataPath>/Resources/<path>.<any extension>; the same asset object comes back for a path.
+	// A Sprite named after <dataPath>/Resources/<path>.<any extension>; the same sprite comes back for a path.
 	public static class Resources
 	{
-		static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+		static readonly Dictionary<string, Sprite> s_Cache = new Dictionary<string, Sprite>();
 		internal static void ResetCache() => s_Cache.Clear();
 
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-		public static Object Load(string path, Type type)
+		public static T Load<T>(string path) where T : Object => Load(path) as T;
+		static Sprite Load(string path)
 		{
 			if (string.IsNullOrEmpty(path)) return null;
 			string full = Path.Combine(Application.dataPath, "Resources", path);
@@ -163,11 +163,8 @@ namespace UnityEngine
 			}
 			if (file == null) return null;
 			string name = Path.GetFileNameWithoutExtension(file);
-			string key = file + "|" + type.FullName;
-			if (s_Cache.TryGetValue(key, out var o) && o) return o;
-			if (type == typeof(Sprite)) o = new Sprite(name);
-			else return null;
-			return s_Cache[key] = o;
+			if (s_Cache.TryGetValue(file, out var o) && o) return o;
+			return s_Cache[file] = new Sprite(name);
 		}
 	}
 
