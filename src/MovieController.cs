@@ -46,12 +46,12 @@ public class MovieController : MonoBehaviour
         MovieFinished();
     }
     /// <summary>
-    /// Can run twice, once from a tap and once from the onFinished callback, so ChangeState(Home)
-    /// may fire twice.
+    /// Runs once, from a tap or from the onFinished callback; bFinished keeps a later tap out.
     /// </summary>
     void MovieFinished()
     {
         bPlayedMovie = true;
+        bFinished = true;
         AS.Stop();
         m_movieTexture.Stop();
         MenuStates.MS.ChangeState(MenuState.Home);

@@ -50,6 +50,18 @@ public class StartTests
 	}
 
 	[Fact]
+	public void ATapJustAfterTheIntroEndsByItselfKeepsTheNextScreen()
+	{
+		Game.Start(skipIntro: false);
+		while (Game.State == MenuState.Intro)
+			EngineHost.Step();
+		MenuStates.MS.ChangeState(7);
+		App.Run("mouse 0");
+
+		Assert.Equal(MenuState.Explore_Packs, Game.State);
+	}
+
+	[Fact]
 	public void ChangeStateMapsButtonNumbersAndIgnoresOthers()
 	{
 		Game.Start();
