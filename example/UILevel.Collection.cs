@@ -52,7 +52,7 @@ public static partial class UILevel
 		Text shareTitle = Label("ShareTitle", sharePanel, "MY COLLECTION");
 		Add<Share>(sharePanel, s => s.titleText = shareTitle);
 		GameObject grid = Go("Grid", sharePanel);
-		GridLayoutGroup layout = Add<GridLayoutGroup>(grid, g => g.cellSize = new Vector2(200f, 200f));
+		GridLayoutGroup layout = Add<GridLayoutGroup>(grid, g => { g.cellSize = new Vector2(200f, 200f); g.spacing = new Vector2(10f, 10f); });
 		grid.GetComponent<RectTransform>().sizeDelta = new Vector2(1000f, 600f);
 		Add<UIGridCellSize>(grid, u => { u.myGrid = layout; u.horizontalAmount = 4; u.verticalAmount = 2; });
 		Add<SharePacksUIFix>(grid);

@@ -16,12 +16,12 @@ public class UIGridCellSize : MonoBehaviour {
     {
         rect = GetComponent<RectTransform>();
 
-        // Width 1000, 4 columns, spacing 10: gaps total 30, so each cell is 1000/4 - 30 = 220.
+        // Width 1000, 4 columns, spacing 10: gaps total 30, so each cell is (1000 - 30)/4 = 242.5.
         float spacingX = myGrid.spacing.x * (horizontalAmount - 1);
         float spacingY = myGrid.spacing.y * (verticalAmount - 1);
 
-        float sizeX = (rect.rect.width / horizontalAmount) - spacingX;
-        float sizeY = (rect.rect.height / verticalAmount) - spacingY;
+        float sizeX = (rect.rect.width - spacingX) / horizontalAmount;
+        float sizeY = (rect.rect.height - spacingY) / verticalAmount;
 
         //Cell Size
         myGrid.cellSize = new Vector2(sizeX, sizeY);

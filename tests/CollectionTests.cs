@@ -147,6 +147,7 @@ public class CollectionTests
 		App.Run("MenuStates ChangeState 19");
 		Assert.Equal(MenuState.Share, Game.State);
 		Assert.NotNull(App.Find("Share"));
+		Assert.Equal(242.5f, App.Find("Grid").GetComponent<UnityEngine.UI.GridLayoutGroup>().cellSize.x);
 
 		App.Run("ShareTitle set_text " + title);
 		App.Run("BackButtonNavigation ChangeState");
