@@ -15,6 +15,9 @@ public class TextGroupSize : MonoBehaviour {
     /// </summary>
     void SetSize()
     {
+        foreach (TextMeshProUGUI txt in tmpObjects)
+            txt.enableAutoSizing = true;
+
         Invoke("SetSizes", 0f);
     }
 	
