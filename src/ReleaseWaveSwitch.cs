@@ -10,12 +10,17 @@ public class ReleaseWaveSwitch : MonoBehaviour {
 	void Start ()
 	{
 	
-		// Needs LanguageController.LC set in Awake; the handler is never removed, so it keeps
-		// firing after this object is destroyed.
+		// Needs LanguageController.LC set in Awake; OnDestroy removes the handler.
 		LanguageController.LC.dOnChangeLanguage += ShowImage;
 
 		ShowImage();
 	
+	}
+
+	// -------------------------------------------
+	void OnDestroy ()
+	{
+		LanguageController.LC.dOnChangeLanguage -= ShowImage;
 	}
 
 	// -------------------------------------------
