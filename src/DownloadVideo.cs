@@ -48,6 +48,9 @@ public class DownloadVideo : MonoBehaviour
 		
 		bDownloading = false;
 		
+		if (!string.IsNullOrEmpty(www.error))
+			yield break;
+		
 		System.IO.File.WriteAllBytes(filepath, www.bytes);
 		
 		Play();

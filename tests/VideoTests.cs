@@ -184,4 +184,27 @@ public class VideoTests : IDisposable
 		Assert.Equal("file://" + path + "/sample.mp4", EngineHost.LastMovie);
 		Assert.NotEqual("", App.Find("DownloadProgress").GetComponent<Text>().text);
 	}
+
+	[Fact]
+	public void AFailedDownloadIsNeitherSavedNorPlayed()
+	{
+		File.Delete(Path.Combine(folder, "videos", "sample.mp4"));
+		string errors = "";
+		Application.LogCallback keep = (text, stack, type) => { if (type != LogType.Log) errors += text; };
+		Application.logMessageReceived += keep;
+		string path = Game.Start();
+
+		App.Run("MenuStates ChangeState 6");
+		DownloadVideo download = App.Find("DownloadProgress").GetComponent<DownloadVideo>();
+		for (int i = 0; i < 500 && download.bDownloading; i++)
+		{
+			System.Threading.Thread.Sleep(20);
+			EngineHost.Step();
+		}
+		Application.logMessageReceived -= keep;
+
+		Assert.Equal("", errors);
+		Assert.Equal("Intro.mp4", EngineHost.LastMovie);
+		Assert.False(File.Exists(Path.Combine(path, "sample.mp4")));
+	}
 }
