@@ -43,6 +43,7 @@ public class BadgeManager : MonoBehaviour {
 		GameObject goMainCamera = GameObject.Find ("BadgeManager");
 		if (goMainCamera != null && goMainCamera != this.gameObject) {
 			Destroy (goMainCamera);
+			BM = this;
 		}
 	}
 
