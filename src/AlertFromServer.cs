@@ -105,7 +105,7 @@ public class AlertFromServer : MonoBehaviour {
 			print ("item = " + item);
 		}
 		textToDisplay = words [0];
-		websiteToOpen = words [1];
+		websiteToOpen = words.Length > 1 ? words [1] : string.Empty;
 
 		tTextToDisplay.text = textToDisplay;
 		if (dOnHasText != null) {
@@ -123,6 +123,9 @@ public class AlertFromServer : MonoBehaviour {
 
 		int first = downloadedText.IndexOf (beginningText) + beginningText.Length;
 		int last = downloadedText.LastIndexOf (EndText);
+		if (downloadedText.IndexOf (beginningText) < 0 || last < first) {
+			return string.Empty;
+		}
 		string result = downloadedText.Substring (first, last - first);
 
 		print (beginningText + " Result = " + result);
