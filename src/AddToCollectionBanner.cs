@@ -85,6 +85,9 @@ public class AddToCollectionBanner : MonoBehaviour {
 		if (ScanResults_Scan.SRS == null) {
 			return;
 		}
+		if (BadgeManager.BM == null) {
+			return;
+		}
 		Series series = ScanResults_Scan.SRS.myPack.series;
 		bool bFan = BadgeManager.BM.FanOfSeriesBannerCheck (series);
 		if (!bFan) {

@@ -122,7 +122,7 @@ public class BadgeManager : MonoBehaviour {
 	public bool FanOfSeriesBannerCheck(Series series){
 		print ("FanOfSeriesBannerCheck = " + series.ToString ());
 		foreach (Badge badge in badges) {
-			if (badge.bCompleted) {
+			if (badge.bCompleted && badge.badgeType == BadgeType.FanOfSeries) {
 				if (badge.series == series) {
 					return true;
 				}
