@@ -12,12 +12,17 @@ public class BuildRebuildTextSplit : MonoBehaviour {
         Split(myText.text);
     }
 
+    void OnDisable () {
+
+        myTranslation.dOnDoneTranslating -= Split;
+    }
+
     /// <summary>
     /// Only the first two pieces around '/' are kept; any text after a second '/' is dropped.
     /// </summary>
     void Split(string translatedText)
     {
-        if (!translatedText.Contains("/"))
+        if (!translatedText.Contains("/") || translatedText.Contains(" /\n"))
             return;
 
         string[] arrFromTranslation = translatedText.Split('/');

@@ -89,7 +89,10 @@ public class DisplayScreenShots : MonoBehaviour
 
 	void OnDisable()
 	{
-		PS.dOnChangePage -= LoadMore;
+		if (PS != null)
+		{
+			PS.dOnChangePage -= LoadMore;
+		}
 	}
 
 	void LoadMore(int page)

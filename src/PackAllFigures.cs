@@ -31,8 +31,7 @@ public class PackAllFigures : PackObject {
 
     private void OnEnable()
     {
-        // If LanguageController does not exist yet, no subscription is made, but OnDisable still
-        // unsubscribes through LC.
+        // If LanguageController does not exist yet, no subscription is made.
         if (LanguageController.LC == null)
             return;
 
@@ -44,6 +43,9 @@ public class PackAllFigures : PackObject {
 
     private void OnDisable()
     {
+        if (LanguageController.LC == null)
+            return;
+
         LanguageController.LC.dOnChangeLanguage -= SetCollectionWishlistButtons;
 
         LanguageController.LC.dOnChangeLanguage -= TranslateText;

@@ -10,6 +10,12 @@ public class PackCircleBGAdjust : MonoBehaviour {
         Adjust();
     }
 
+    void OnDisable()
+    {
+        if(AspectUtility.AU != null)
+           AspectUtility.AU.dOnAspectChanged -= Adjust;
+    }
+
     void Adjust()
     {
         float aspect = Camera.main.aspect;
