@@ -113,8 +113,8 @@ public class Spawner : MonoBehaviour
 
     public virtual void LoadMore()
     {
-        // Stops adding pages once the index passes the page count.
-        if (pagesSpawnedIndex > pages)
+        // Stops adding pages once the index reaches the page count.
+        if (pagesSpawnedIndex >= pages)
             return;
 
         // Running total; subclasses compare it with amountSpawnedIndex to spawn only the new
