@@ -180,6 +180,11 @@ public class DisplayPacks : MonoBehaviour {
 
         // 3. Spawn and create page dots
 		S.StartSpawn(packList);
+
+		if (PV != null)
+		{
+			PV.StartView((int)S.pages);
+		}
 	}
 
 	/* Series By Catagory Packs */
