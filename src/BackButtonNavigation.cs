@@ -30,7 +30,7 @@ public class BackButtonNavigation : MonoBehaviour {
 		}
 		if (MS.currentState == MenuState.Packs_Brand) {
 			print ("ViewBySeries");
-			MS.ChangeState (MenuState.Packs_Brand);
+			MS.ChangeState (MenuState.Explore_Packs);
 			return;
 		}
 		if (MS.currentState == MenuState.Packs_Default) {
