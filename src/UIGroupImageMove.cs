@@ -59,7 +59,7 @@ public class UIGroupImageMove : MonoBehaviour {
                     myUIImages[i].Drag(dragDist + (myPerc * i), dir);
                     break;
                 case DirectionType.Left:
-                    myUIImages[i].Drag(dragDist + (myPerc * (myUIImages.Length - i)), dir);
+                    myUIImages[i].Drag(dragDist + (myPerc * (myUIImages.Length - 1 - i)), dir);
                     break;
             }
     }

@@ -33,6 +33,8 @@ public class UIImageFlip : MonoBehaviour {
     void DragEnd()
     {
         bOff = true;
+        // The return starts from the current scale, which is 1 - dragDist.
+        fTimer = transform.localScale.x;
     }
 
     void Drag(float dragDist, DirectionType dir)
