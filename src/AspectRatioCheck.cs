@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class AspectRatioCheck : MonoBehaviour {
 
-	// Use this for initialization
-	void Start () {
+	// In Awake, as OnEnable may turn the object off before Start runs.
+	void Awake () {
 		if (AspectUtility.AU != null) {
 			AspectUtility.AU.dOnAspectChanged += CheckRatio;
 		}
