@@ -168,17 +168,24 @@ public class VideoTests : IDisposable
 		Assert.Equal("2", spawner.goListOfObjects[2].GetComponent<Image>().sprite.name);
 	}
 
+	// The download runs on its own thread: real time passes until it has ended.
+	static void OpenHowToPlayAndWaitForTheDownload()
+	{
+		App.Run("MenuStates ChangeState 6");
+		DownloadVideo download = App.Find("DownloadProgress").GetComponent<DownloadVideo>();
+		for (int i = 0; i < 500 && download.bDownloading; i++)
+		{
+			System.Threading.Thread.Sleep(20);
+			EngineHost.Step();
+		}
+	}
+
 	[Fact]
 	public void TheHowToPlayVideoDownloadsThenPlaysFromTheFile()
 	{
 		string path = Game.Start();
 
-		App.Run("MenuStates ChangeState 6");
-		for (int i = 0; i < 500 && !EngineHost.LastMovie.EndsWith("sample.mp4"); i++)
-		{
-			System.Threading.Thread.Sleep(20);
-			EngineHost.Step();
-		}
+		OpenHowToPlayAndWaitForTheDownload();
 
 		Assert.Equal("movie", File.ReadAllText(Path.Combine(path, "sample.mp4")));
 		Assert.Equal("file://" + path + "/sample.mp4", EngineHost.LastMovie);
@@ -194,13 +201,7 @@ public class VideoTests : IDisposable
 		Application.logMessageReceived += keep;
 		string path = Game.Start();
 
-		App.Run("MenuStates ChangeState 6");
-		DownloadVideo download = App.Find("DownloadProgress").GetComponent<DownloadVideo>();
-		for (int i = 0; i < 500 && download.bDownloading; i++)
-		{
-			System.Threading.Thread.Sleep(20);
-			EngineHost.Step();
-		}
+		OpenHowToPlayAndWaitForTheDownload();
 		Application.logMessageReceived -= keep;
 
 		Assert.Equal("", errors);
