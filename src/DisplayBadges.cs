@@ -57,7 +57,7 @@ public class DisplayBadges : MonoBehaviour
 	{
 		if (SB != null)
 		{
-			SB.ClearSpawnedObejcts();
+			SB.ClearSpawnedObjects();
 		}
 
 		if (PV != null)

@@ -65,7 +65,7 @@ public class DisplayCollection : MonoBehaviour {
 	{
 		if (SP != null)
 		{
-			SP.ClearSpawnedObejcts();
+			SP.ClearSpawnedObjects();
 		}
 
 		if (PV != null)

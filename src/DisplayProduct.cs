@@ -168,7 +168,7 @@ public class DisplayProduct : MonoBehaviour
 	{
 		if (SP != null)
 		{
-			SP.ClearSpawnedObejcts();
+			SP.ClearSpawnedObjects();
 		}
 
 		if (PV != null)

@@ -104,7 +104,7 @@ public class DisplayScreenShots : MonoBehaviour
 	{
 		if (SP != null)
 		{
-			SP.ClearSpawnedObejcts();
+			SP.ClearSpawnedObjects();
 		}
 
 		if (PV != null)

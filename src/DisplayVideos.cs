@@ -42,7 +42,7 @@ public class DisplayVideos : MonoBehaviour {
 	{
 		if (SV != null)
 		{
-			SV.ClearSpawnedObejcts();
+			SV.ClearSpawnedObjects();
 		}
 
 		if (PV != null)

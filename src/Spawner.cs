@@ -182,9 +182,9 @@ public class Spawner : MonoBehaviour
     }
 
     // Deletes all Spawned objects (containers).
-    public void ClearSpawnedObejcts()
+    public void ClearSpawnedObjects()
     {
-        print("ClearSpawnedObejcts");
+        print("ClearSpawnedObjects");
         // Counters reset so the next spawn starts from page 0 and item 0.
         pagesSpawnedIndex = 0;
         amountSpawnedIndex = 0;
