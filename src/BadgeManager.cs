@@ -40,9 +40,9 @@ public class BadgeManager : MonoBehaviour {
 	}
 
 	void OnLevelWasLoaded(){
-		GameObject goMainCamera = GameObject.Find ("BadgeManager");
-		if (goMainCamera != null && goMainCamera != this.gameObject) {
-			Destroy (goMainCamera);
+		GameObject goBadgeManager = GameObject.Find ("BadgeManager");
+		if (goBadgeManager != null && goBadgeManager != this.gameObject) {
+			Destroy (goBadgeManager);
 			BM = this;
 		}
 	}
@@ -132,13 +132,11 @@ public class BadgeManager : MonoBehaviour {
 	}
 
 	public void BadgeFanOfSeriesCheck(Series mySeries){
-		Series s1 = mySeries;
-
-		print ("BadgeFanOfSeriesCheck = " + s1.ToString ());
+		print ("BadgeFanOfSeriesCheck = " + mySeries.ToString ());
 		foreach (Badge badge in badges) {
 			if (!badge.bCompleted) {
 				if (badge.badgeType == BadgeType.FanOfSeries) {
-					if (badge.series == s1) {
+					if (badge.series == mySeries) {
 						ShowNotificationBanner (badge);
 					}
 				}
@@ -166,8 +164,7 @@ public class BadgeManager : MonoBehaviour {
 	}
 
 	public void BadgeWatchVideoCheck(string nameOfVideo){
-		string videoName = nameOfVideo;
-		print ("BadgeWatchVideoCheck = " + videoName);
+		print ("BadgeWatchVideoCheck = " + nameOfVideo);
 		foreach (Badge badge in badges) {
 			if (!badge.bCompleted) {
 				if (badge.badgeType == BadgeType.WatchVideo) {
@@ -274,15 +271,12 @@ public class BadgeManager : MonoBehaviour {
 	}
 
 	public float GetCollectionPercentage(){
-		float result = 0;
 		float amount = 0;
 		foreach (Badge _badge in badges) {
 			if (_badge.bCompleted) {
 				amount++;
 			}
 		}
-		result = amount / (float) GetMyBadges ().Count;
-
-		return result;
+		return amount / GetMyBadges ().Count;
 	}
 }
