@@ -7,8 +7,6 @@ public class BackButtonNavigation : MonoBehaviour {
 	public bool bDontReloadState;
 	public bool bStarter;
 
-	static Dictionary <string, int> bt;
-
 	void Awake(){
 		BBN = this;
 	}

@@ -25,11 +25,6 @@ public class DisplayPacks : MonoBehaviour {
 	public Translation packsTrans;
 	public Translation brandsTrans;
 
-	/// <summary>
-	/// Unused in the code shown.
-	/// </summary>
-	static Dictionary<string,int> bu;
-
 	IList<Product> packList = new List<Product>();
 	IList<Series> seriesList = new List<Series>();
 	
