@@ -219,11 +219,7 @@ public class PackAllFigures : PackObject {
     /// </summary>
     public void AddToCollection()
     {
-        bool bCheck = true;
-
-        bool bCheck2 = myPack.bCollected;
-
-        if (bCheck2 == false)
+        if (!myPack.bCollected)
         {
             print("AddToCollection");
 
@@ -234,7 +230,7 @@ public class PackAllFigures : PackObject {
             BadgeManager.BM.BadgeFanOfSeriesCheck(myPack.series);
         }
 
-        else if (bCheck2 == bCheck)
+        else
         {
             //remove!
             print("Remove from collection");
@@ -250,11 +246,7 @@ public class PackAllFigures : PackObject {
     /// </summary>
     public void AddToWishlist()
     {
-        bool bCheck = true;
-
-        bool bCheck2 = myPack.bWishlist;
-
-        if(bCheck2 == false)
+        if(!myPack.bWishlist)
         {
            //add!
            print("AddToWishlist");
@@ -264,7 +256,7 @@ public class PackAllFigures : PackObject {
            BadgeManager.BM.BadgeWishlistCheck();
         }
 
-        else if(bCheck2 == bCheck)
+        else
         {
             //remove!
             print("Remove from wishlist");
@@ -281,11 +273,7 @@ public class PackAllFigures : PackObject {
     /// </summary>
     public void SetCollectionWishlistButtons()
     {
-        bool bCheck = true;
-
-        bool bCheck2 = myPack.bCollected;
-
-        if (bCheck2 == false)
+        if (!myPack.bCollected)
         {
             string collectionText = LanguageController.LC.GetTranslation(Translation.addToCollection_56);
 
@@ -295,7 +283,7 @@ public class PackAllFigures : PackObject {
             addToCollectionImage.color = ColorManager.CM.darkBlueColor;
         }
 
-        else if (bCheck2 == bCheck)
+        else
         {
             string removeText = LanguageController.LC.GetTranslation(Translation.RemoveFromCollection_94);
 
@@ -305,9 +293,7 @@ public class PackAllFigures : PackObject {
             addToCollectionImage.color = ColorManager.CM.clearColor;
         }
 
-        bCheck2 = myPack.bWishlist;
-
-        if(bCheck2 == false)
+        if(!myPack.bWishlist)
         {
             string wishlistText = LanguageController.LC.GetTranslation(Translation.addToWishList_57);
 
@@ -317,7 +303,7 @@ public class PackAllFigures : PackObject {
             addToWishlistImage.color = ColorManager.CM.darkBlueColor;
         }
 
-        else if (bCheck2 == bCheck)
+        else
         {
             string wishlistText = LanguageController.LC.GetTranslation(Translation.RemoveFromWishlist_95);
 
