@@ -28,13 +28,9 @@ public class ScanResults : MonoBehaviour
 
     void Ingredients(string name)
     {
-        int tempID = 0;
-
         print("ingredient name = " + name);
 
-        bool bCheck = name.Contains("hint");
-
-        if (bCheck == true)
+        if (name.Contains("hint"))
         {
             print("Found Hint!");
             return;

@@ -78,15 +78,11 @@ public class ScanResults_Scan : MonoBehaviour {
 
         // Strips the "-bottom" and "-top" suffixes and turns underscores into spaces, so
         // "Some_Name-top" becomes "Some Name" before the lookup.
-        string finalName = name.Replace("-bottom", string.Empty);
+        string finalName = name.Replace("-bottom", string.Empty).Replace("-top", string.Empty).Replace("_", " ");
 
-        string finalName2 = finalName.Replace("-top", string.Empty);
+        print("finalName = " + finalName);
 
-        string finalName3 = finalName2.Replace("_", " "); 
-
-        print("finalName = " + finalName3);
-
-        myPack = ProductManager.PM.GetPackByCharacterName(finalName3);
+        myPack = ProductManager.PM.GetPackByCharacterName(finalName);
 
         print("myPack.charactername = " + myPack.CharacterName);
         
