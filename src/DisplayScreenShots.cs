@@ -23,8 +23,6 @@ public class DisplayScreenShots : MonoBehaviour
 	/// </summary>
 	public void LoadImages(string productNumber, bool buildRebuild)
 	{
-		bool bBuild_Rebuild = true;
-
 		ClearPackList();
 
 		print("LoadImages = " + productNumber + " " + buildRebuild);
@@ -47,7 +45,7 @@ public class DisplayScreenShots : MonoBehaviour
 				}
 			
 				// Rebuild Screenshots
-				if (buildRebuild == bBuild_Rebuild)
+				if (buildRebuild)
 				{
 					Sprite sprite = Resources.Load<Sprite>(
 						"Build_Rebuild/" + productNumber + "_" + i);

@@ -45,18 +45,16 @@ public class VideoChooseCharacter : MonoBehaviour {
         characterSetOf2[0].VideoName = myPack.videoURL[0];
 
 
-        string stringChar = myPack.characters[1];
         // Loads from Resources/Characters by lowercased name; a missing sprite loads as null and
         // the image has none.
-        imageSetOf2[0].sprite = Resources.Load<Sprite>("Characters/" + stringChar.ToLower());
+        imageSetOf2[0].sprite = Resources.Load<Sprite>("Characters/" + myPack.characters[1].ToLower());
 
 
         characterSetOf2[1].Name = myPack.characters[2];
 
         characterSetOf2[1].VideoName = myPack.videoURL[1];
 
-        string stringChar2 = myPack.characters[2];
-        imageSetOf2[1].sprite = Resources.Load<Sprite>("Characters/" + stringChar2.ToLower());
+        imageSetOf2[1].sprite = Resources.Load<Sprite>("Characters/" + myPack.characters[2].ToLower());
     }
 
     public void SetCharacters3(Product myPack)
@@ -69,8 +67,7 @@ public class VideoChooseCharacter : MonoBehaviour {
 
         characterSetOf3[0].VideoName = myPack.videoURL[0];
 
-        string stringChar = myPack.characters[1];
-        imageSetOf3[0].sprite = Resources.Load<Sprite>("Characters/" + stringChar.ToLower());
+        imageSetOf3[0].sprite = Resources.Load<Sprite>("Characters/" + myPack.characters[1].ToLower());
 
 
         characterSetOf3[1].Name = myPack.characters[2];
@@ -78,16 +75,14 @@ public class VideoChooseCharacter : MonoBehaviour {
         characterSetOf3[1].VideoName = myPack.videoURL[1];
 
 
-        string stringChar2 = myPack.characters[2];
-        imageSetOf3[1].sprite = Resources.Load<Sprite>("Characters/" + stringChar2.ToLower());
+        imageSetOf3[1].sprite = Resources.Load<Sprite>("Characters/" + myPack.characters[2].ToLower());
 
         // The third slot needs characters[3] and videoURL[2].
         characterSetOf3[2].Name = myPack.characters[3];
 
         characterSetOf3[2].VideoName = myPack.videoURL[2];
 
-        string stringChar3 = myPack.characters[3];
-        imageSetOf3[2].sprite = Resources.Load<Sprite>("Characters/" + stringChar3.ToLower());
+        imageSetOf3[2].sprite = Resources.Load<Sprite>("Characters/" + myPack.characters[3].ToLower());
     }
 
 
