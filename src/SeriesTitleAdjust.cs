@@ -11,15 +11,13 @@ public class SeriesTitleAdjust : MonoBehaviour {
 
     void OnEnable()
     {   
-        float aspect = Camera.main.aspect;
-
         // The aspect ratio is taken from pixel size here; it is not clamped, so it can extrapolate
         // past posMin and posMax.
-        float aspect2 = (float)Camera.main.pixelWidth / (float)Camera.main.pixelHeight;
+        float aspect = (float)Camera.main.pixelWidth / Camera.main.pixelHeight;
 
         // Runs only on enable, so resizing while the object is active has no effect until it is
         // re-enabled.
-        float aspectPercent = ConvertRange(aspect2, aspectMin, aspectMax, 0f, 1f);
+        float aspectPercent = ConvertRange(aspect, aspectMin, aspectMax, 0f, 1f);
 
         Vector2 newPos = Vector2.Lerp(new Vector2(posMin, myRect.anchoredPosition.y), new Vector2(posMax, myRect.anchoredPosition.y), aspectPercent);
 

@@ -12,8 +12,6 @@ public class SharePacksUIFix : MonoBehaviour {
     {   
         UnityEngine.UI.GridLayoutGroup myGrid = GetComponent<UnityEngine.UI.GridLayoutGroup>();
 
-        float aspect = Camera.main.aspect;
-
         if(MenuStates.MS.currentState == MenuState.Share)
         {
             // In the Share state only, the cell height is forced to 50 and the width is kept.
