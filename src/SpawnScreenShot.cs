@@ -54,10 +54,10 @@ public class SpawnScreenShot : Spawner
                         // Centers a page in the container: screenWidth 1000 and 3 pages give
                         // -1500, and page 1 adds 1000 + 500, so newX is 0.
                         float offset = (-screenWidth * pages) / 2f;
-                        float offset2 = (screenWidth * pagesSpawnedIndex);
+                        float pageOffset = (screenWidth * pagesSpawnedIndex);
 
                         float centerX = (screenWidth / 2);
-                        float newX = offset + offset2 + centerX;
+                        float newX = offset + pageOffset + centerX;
 
                         // Splits the height into Y+1 gaps: height 800 with 3 rows gives spacing
                         // 200 and rows at 200, 0 and -200.

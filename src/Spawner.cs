@@ -150,10 +150,10 @@ public class Spawner : MonoBehaviour
             // Same centering as the screenshot layout: page n sits n screen widths right of the
             // leftmost page center.
             float offset = (-screenWidth * pages) / 2f;
-            float offset2 = (screenWidth * pagesSpawnedIndex);
+            float pageOffset = (screenWidth * pagesSpawnedIndex);
 
             float centerX = (screenWidth / 2);
-            float newX = offset + offset2 + centerX;
+            float newX = offset + pageOffset + centerX;
 
             rtPage.anchoredPosition = new Vector2(newX, 0f);
             // Each page is exactly one screen in size.
@@ -192,7 +192,7 @@ public class Spawner : MonoBehaviour
 
         // Entries stay in the array; Unity treats destroyed objects as null, so clearing again
         // skips them.
-        for (int i = 0; i < (goListOfObjects.Length); i++)
+        for (int i = 0; i < goListOfObjects.Length; i++)
         {
             if (goListOfObjects[i] != null)
                 Destroy(goListOfObjects[i]); //Destroys Spawned Container
