@@ -321,29 +321,29 @@ public class LanguageController : MonoBehaviour {
 				int index = int.Parse(rowNamesBadge[j]);
 				previousPackNumber = index;
 
-				englishBadge[(index)].Name 		= grid[1,j];
-				englishBadge[(index)].Description 	= grid[1,j+1];
-				englishBadge[(index)].id 			= ""+index;
+				englishBadge[index].Name 		= grid[1,j];
+				englishBadge[index].Description 	= grid[1,j+1];
+				englishBadge[index].id 			= ""+index;
 
-				spanishBadge[(index)].Name 			= grid[2,j];
-				spanishBadge[(index)].Description 	= grid[2,j+1];
-				spanishBadge[(index)].id 			= ""+index;
+				spanishBadge[index].Name 			= grid[2,j];
+				spanishBadge[index].Description 	= grid[2,j+1];
+				spanishBadge[index].id 			= ""+index;
 
-				danishBadge[(index)].Name 			= grid[3,j];
-				danishBadge[(index)].Description 	= grid[3,j+1];
-				danishBadge[(index)].id 			= ""+index;
+				danishBadge[index].Name 			= grid[3,j];
+				danishBadge[index].Description 	= grid[3,j+1];
+				danishBadge[index].id 			= ""+index;
 
-				dutchBadge[(index)].Name 			= grid[4,j];
-				dutchBadge[(index)].Description 	= grid[4,j+1];
-				dutchBadge[(index)].id 				= ""+index;
+				dutchBadge[index].Name 			= grid[4,j];
+				dutchBadge[index].Description 	= grid[4,j+1];
+				dutchBadge[index].id 				= ""+index;
 
-				frenchBadge[(index)].Name 			= grid[5,j];
-				frenchBadge[(index)].Description 	= grid[5,j+1];
-				frenchBadge[(index)].id 			= ""+index;
+				frenchBadge[index].Name 			= grid[5,j];
+				frenchBadge[index].Description 	= grid[5,j+1];
+				frenchBadge[index].id 			= ""+index;
 
-				germanBadge[(index)].Name 			= grid[6,j];
-				germanBadge[(index)].Description 	= grid[6,j+1];
-				germanBadge[(index)].id 			= ""+index;
+				germanBadge[index].Name 			= grid[6,j];
+				germanBadge[index].Description 	= grid[6,j+1];
+				germanBadge[index].id 			= ""+index;
 			}
 		}
 	}

@@ -49,7 +49,7 @@ public class VideoManager : MonoBehaviour {
         goFullScreenVideo.SetActive(true);
         goUIBackground.SetActive(false);
         // A link ending in "/" and name "a" give link + "a.mp4". Here it is only built and logged.
-        string videoLink = link+"" + name+".mp4";
+        string videoLink = link + name+".mp4";
         print("PlayVideo = "+videoLink);
     }
 
