@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class BadgeNotification : MonoBehaviour {
 
-	IList<Badge> currentBadge = new List <Badge>();
+	IList<Badge> badgeQueue = new List <Badge>();
 	public Text badgeName;
 	public Image badgeImage;
 
@@ -26,16 +26,16 @@ public class BadgeNotification : MonoBehaviour {
 	}
 
 	public void Show(Badge badgeToShow){
-		currentBadge.Add (badgeToShow);
-		print ("currentBadge count = " + currentBadge.Count);
+		badgeQueue.Add (badgeToShow);
+		print ("badgeQueue count = " + badgeQueue.Count);
 		if (myRect.anchoredPosition == endPosition) {
 			return;
 		}
-		if (currentBadge[0].Name != string.Empty) {
-			string name = LanguageController.LC.GetBadgeTranslation (int.Parse(currentBadge[0].id)).Name;
+		if (badgeQueue[0].Name != string.Empty) {
+			string name = LanguageController.LC.GetBadgeTranslation (int.Parse(badgeQueue[0].id)).Name;
 			badgeName.text = name;
 
-			badgeImage.sprite = Resources.Load<Sprite> ("Badges/" + currentBadge[0].Name);
+			badgeImage.sprite = Resources.Load<Sprite> ("Badges/" + badgeQueue[0].Name);
 
 			CancelInvoke ("Reset");
 			Invoke ("Reset", 3);
@@ -48,11 +48,11 @@ public class BadgeNotification : MonoBehaviour {
 	}
 
 	void Show(){
-		if (currentBadge [0].Name != string.Empty) {
-			string name = LanguageController.LC.GetBadgeTranslation (int.Parse(currentBadge[0].id)).Name;
+		if (badgeQueue [0].Name != string.Empty) {
+			string name = LanguageController.LC.GetBadgeTranslation (int.Parse(badgeQueue[0].id)).Name;
 			badgeName.text = name;
 
-			badgeImage.sprite = Resources.Load<Sprite> ("Badges/" + currentBadge[0].Name);
+			badgeImage.sprite = Resources.Load<Sprite> ("Badges/" + badgeQueue[0].Name);
 
 			CancelInvoke ("Reset");
 			Invoke ("Reset", 3);
@@ -66,10 +66,10 @@ public class BadgeNotification : MonoBehaviour {
 
 	void TranslateText(){
 
-		if (currentBadge.Count == 0) {
+		if (badgeQueue.Count == 0) {
 			return;
 		}
-		string name = LanguageController.LC.GetBadgeTranslation (int.Parse(currentBadge[0].id)).Name;
+		string name = LanguageController.LC.GetBadgeTranslation (int.Parse(badgeQueue[0].id)).Name;
 		badgeName.text = name;
 
 	}
@@ -90,8 +90,8 @@ public class BadgeNotification : MonoBehaviour {
 	public void Reset(){
 		CancelInvoke ("Reset");
 		myRect.anchoredPosition = startPosition;
-		currentBadge.RemoveAt (0);
-		if (currentBadge.Count > 0) {
+		badgeQueue.RemoveAt (0);
+		if (badgeQueue.Count > 0) {
 			Show ();
 		}
 	}
