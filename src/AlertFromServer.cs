@@ -43,8 +43,7 @@ public class AlertFromServer : MonoBehaviour {
 	public void GetTextFromServer(){
 		string url = "http://fw3.alerts.example/dimensions.txt";
 		print ("url = " + url);
-		WWW www;
-		www = new WWW (url);
+		WWW www = new WWW (url);
 		StartCoroutine (WaitForConnection (www));
 
 	}
@@ -119,10 +118,10 @@ public class AlertFromServer : MonoBehaviour {
 
 	private string SeparateByLanguage(string languageName, string downloadedText){
 		string beginningText = "_" + languageName + "_Begin_";
-		string EndText = "_" + languageName + "_End_";
+		string endText = "_" + languageName + "_End_";
 
 		int first = downloadedText.IndexOf (beginningText) + beginningText.Length;
-		int last = downloadedText.LastIndexOf (EndText);
+		int last = downloadedText.LastIndexOf (endText);
 		if (downloadedText.IndexOf (beginningText) < 0 || last < first) {
 			return string.Empty;
 		}

@@ -13,10 +13,10 @@ public class AlertTextTest : MonoBehaviour {
 
 	private string SeparateByLanguage(string languageName, string downloadedText){
 		string beginningText = "_" + languageName + "_Begin_";
-		string EndText = "_" + languageName + "_End_";
+		string endText = "_" + languageName + "_End_";
 
 		int first = downloadedText.IndexOf (beginningText) + beginningText.Length;
-		int last = downloadedText.LastIndexOf (EndText);
+		int last = downloadedText.LastIndexOf (endText);
 		string result = downloadedText.Substring (first, last - first);
 
 		print (beginningText + " Result = " + result);
